@@ -75,9 +75,9 @@ namespace IxtaNia
                 {
                     case ScopeMode.Always:
                         return string.Format("{0}x{1}({2}/{3})", MinMovement, (double)Numerator/ (double)Denominator, Numerator, Denominator); break;
-                    case ScopeMode.LExGn:
-                        return string.Format("{0}<V<={1} {2}x{3}({4}/{5})", ScopeMin, ScopeMax, MinMovement, (double)Numerator / (double)Denominator, Numerator, Denominator); break;
                     case ScopeMode.LxGEn:
+                        return string.Format("{0}<V<={1} {2}x{3}({4}/{5})", ScopeMin, ScopeMax, MinMovement, (double)Numerator / (double)Denominator, Numerator, Denominator); break;
+                    case ScopeMode.LExGn:
                         return string.Format("{0}<=V<{1} {2}x{3}({4}/{5})", ScopeMin, ScopeMax, MinMovement, (double)Numerator / (double)Denominator, Numerator, Denominator); break;
 
                     default:

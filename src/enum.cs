@@ -1,6 +1,153 @@
 namespace IxtaNia
 {
     /// <summary>
+    /// 商品類型
+    /// </summary>
+    public enum CommodityCategory : int
+    {
+        /// <summary>
+        /// 期貨
+        /// </summary>
+        Future = 1,
+        /// <summary>
+        /// 選擇權
+        /// </summary>
+        Option = 2
+    }
+
+    /// <summary>
+    /// 商品類型細項
+    /// </summary>
+    public enum CommodityCategoryCondition : int
+    {
+        /// <summary>
+        /// 無
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 買權
+        /// </summary>
+        Call = 1,
+        /// <summary>
+        /// 賣權
+        /// </summary>
+        Put = 2
+    }
+
+    /// <summary>
+    /// 歷史資料查詢條件
+    /// </summary>
+    public enum Condition : int
+    {
+        /// <summary>
+        /// 依起訖日期時間查詢
+        /// </summary>
+        Range = 0
+    }
+
+    /// <summary>
+    /// 連線狀態
+    /// </summary>
+    public enum ConnectionState : int
+    {
+        /// <summary>
+        /// 斷線
+        /// </summary>
+        Disconnected = 0,
+        /// <summary>
+        /// 已連線
+        /// </summary>
+        Connected = 1,
+        /// <summary>
+        /// 登入失敗
+        /// </summary>
+        LoginFailed = 2
+    }
+
+    /// <summary>
+    /// 合約模式
+    /// </summary>
+    public enum ContractMode : int
+    {
+        /// <summary>
+        /// 月合約
+        /// </summary>
+        Monthly = 1,
+        /// <summary>
+        /// 週合約
+        /// </summary>
+        Weekly = 2
+    }
+
+    /// <summary>
+    /// 資料類型
+    /// </summary>
+    public enum DataType : int
+    {
+        /// <summary>
+        /// tick
+        /// </summary>
+        Tick = 1,
+        /// <summary>
+        /// 揭示
+        /// </summary>
+        Depth = 2,
+        /// <summary>
+        /// K棒
+        /// </summary>
+        Candlestick = 3
+    }
+
+    /// <summary>
+    /// K棒的時間單位
+    /// </summary>
+    public enum DockMode : int
+    {
+        /// <summary>
+        /// 分
+        /// </summary>
+        Minute = 1,
+        /// <summary>
+        /// 日
+        /// </summary>
+        Day = 2
+    }
+
+    /// <summary>
+    /// 委託類型
+    /// </summary>
+    public enum ExchOrderType : int
+    {
+        /// <summary>
+        /// 限價
+        /// </summary>
+        Limit = 1,
+        /// <summary>
+        /// 市價
+        /// </summary>
+        Market = 2
+    }
+
+    /// <summary>
+    /// 休假檔的日期旗標
+    /// </summary>
+    public enum HolidayFlag : byte
+    {
+        /// <summary>
+        /// 無此日期
+        /// </summary>
+        NotExist = 0,
+        /// <summary>
+        /// 工作日
+        /// </summary>
+        Workday = 1,
+        /// <summary>
+        /// 假日
+        /// </summary>
+        Holiday = 2
+    }
+
+    /// <summary>
     /// 相對於揭示價在買賣價格中的位置。
     /// </summary>
     public enum PriceInDepth : int

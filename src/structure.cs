@@ -3,6 +3,118 @@ namespace IxtaNia
     using System.Runtime.InteropServices;
 
     /// <summary>
+    /// 商品資料結構 (舊版)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    internal struct Mdcm_Commodity
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string ExchangeAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string CommodityCode;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 96, ArraySubType = UnmanagedType.U1)]
+        public byte[] CommodityName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string TradeExchAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string TradeCommCode;
+        public CommodityCategory CommodityCategory;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string CommodityRootAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string HolidayAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string PriceScaleAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string TradeSessionAbbr;
+        public int CreateDate;
+        public int ExpireDate;
+        public int DeliveryYM;
+        public DataType RealtimeDataType;
+        public DataType HistoryDataType;
+        public double StrikePrice;
+        public CommodityCategoryCondition CategoryCondition;
+    }
+
+    /// <summary>
+    /// 商品根 (舊版)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    internal struct Mdcm_CommodityRoot
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string Exch;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string Abbr;
+        public CommodityCategory Category;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 36, ArraySubType = UnmanagedType.U1)]
+        public byte[] Name;
+        public double DailyLimit;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string ExchangeAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string HolidayAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
+        public string Currency;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string TradeSessionAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string PriceScaleAbbr;
+        public ContractMode ContractMode;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string TargetExchAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string TargetCommCode;
+    }
+
+    /// <summary>
+    /// 交易所 (舊版)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    internal struct Mdcm_Exchange
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string Abbr;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 48, ArraySubType = UnmanagedType.U1)]
+        public byte[] Name;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string HolidayAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string TradeSessionAbbr;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string PriceScaleAbbr;
+    }
+
+    /// <summary>
+    /// 休假檔,一年 12 個月,每月 31 天。
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    internal struct Mdcm_Holiday
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 24)]
+        public string Abbr;
+        public ushort Year;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 12 * 31, ArraySubType = UnmanagedType.U1)]
+        public HolidayFlag[] Flag;
+    }
+
+    /// <summary>
+    /// 價位階梯,升降單位為 MinMovement * Numerator / Denominator。
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    internal struct Mdcm_PriceScale_Item
+    {
+        public double ScopeMin;
+        public double ScopeMax;
+        public ScopeMode ScopeMode;
+        public int Numerator;
+        public int Denominator;
+        public int MinMovement;
+        public int ShowDenominator;
+        public int ShowMinMovement;
+    }
+
+    /// <summary>
     /// 一個區間,格式是 HHmm -> HHmm。
     /// <para>
     /// 分鐘一律使用 HH * 60 + mm 的方式計算,故 HH 可能等於 24,這時 mm 是 0,例如 2400 分鐘。
@@ -326,6 +438,15 @@ namespace IxtaNia
         int _Reserve1;
         public double ClosePrice;
         public double ReferencePrice;
+    }
+
+    /// <summary>
+    /// 行情資料內容遮罩,T 為 QuotColumnBasic 等遮罩。
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    public struct Mdcs_Quot_FlagBase<T>
+    {
+        public T Flag;
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ namespace IxtaNia
         {
             get
             {
-                return this.Date == "" && this.Time == "";
+                return string.IsNullOrEmpty(this.Date) && string.IsNullOrEmpty(this.Time);
             }
             private set
             { ;}
@@ -82,7 +82,7 @@ namespace IxtaNia
 
         public bool chkVersion(string df_ver)
         {
-            if (Version.Length == 0) return true;
+            if (string.IsNullOrEmpty(Version)) return true;
             string[] fsVer = Version.Split('~');
             if (fsVer.Count() < 2) return true;
             string min = fsVer[0];
@@ -140,7 +140,7 @@ namespace IxtaNia
 
         public bool chkGrades(string str)
         {
-            if (Grades.Length == 0)
+            if (string.IsNullOrEmpty(Grades))
                 return true;
             string[] gs = Grades.Split(',');
             if (gs.Count() == 0)

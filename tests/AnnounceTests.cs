@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using IxtaNia;
 using Xunit;
 
@@ -70,6 +72,19 @@ namespace IxtaNia.Tests
 
             Assert.True(Common("", "", "", "").IsUrgent);
             Assert.False(Common("", "", "20261230", "").IsUrgent);
+        }
+
+        [Fact]
+        public void CommonWithoutVersionGradesDateAndTimePointersAppliesToAllAndIsUrgent()
+        {
+            IntPtr block = Marshal.AllocHGlobal(6 * IntPtr.Size);
+            for (int i = 0; i < 6; i++)
+                Marshal.WriteIntPtr(block, i * IntPtr.Size, IntPtr.Zero);
+            AnnounceCommon common = new AnnounceCommonList(1, block).AnnounceCommons[0];
+            Marshal.FreeHGlobal(block);
+            Assert.True(common.chkVersion("1.0.0.0"));
+            Assert.True(common.chkGrades("A"));
+            Assert.True(common.IsUrgent);
         }
 
         [Fact]

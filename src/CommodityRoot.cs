@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Text;
 
 namespace IxtaNia
@@ -22,6 +23,7 @@ namespace IxtaNia
         public CommodityCategory Category;
         public Int16 Utc;
 
+        [NonSerialized]
         internal IntPtr ptr_pricescale;
 
         #region class
@@ -141,6 +143,31 @@ namespace IxtaNia
             BoardLot = commodityRoot.BoardLot;
             Category = commodityRoot.Category;
             Utc = commodityRoot.Utc;
+        }
+        /// <summary>
+        /// 反序列化後的複本自行配置價位階梯,不與原物件共用
+        /// </summary>
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            if (PriceScales == null || PriceScales.Length == 0)
+                return;
+            ptr_pricescale = Marshal.AllocHGlobal((int)Marshal.SizeOf(typeof(Mdcm_PriceScale_Item)) * PriceScales.Length);
+            Int64 ptr = ptr_pricescale.ToInt64();
+            foreach (PriceScaleItem item in PriceScales)
+            {
+                Mdcm_PriceScale_Item obj = new Mdcm_PriceScale_Item();
+                obj.ScopeMin = item.ScopeMin;
+                obj.ScopeMax = item.ScopeMax;
+                obj.ScopeMode = item.ScopeMode;
+                obj.Numerator = item.Numerator;
+                obj.Denominator = item.Denominator;
+                obj.MinMovement = item.MinMovement;
+                obj.ShowDenominator = item.ShowDenominator;
+                obj.ShowMinMovement = item.ShowMinMovement;
+                Marshal.StructureToPtr((object)obj, new IntPtr(ptr), false);
+                ptr += Marshal.SizeOf(typeof(Mdcm_PriceScale_Item));
+            }
         }
         public override string ToString()
         {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
 using IxtaNia;
 using Xunit;
 
@@ -190,6 +192,16 @@ namespace IxtaNia.Tests
             Assert.False(session.UnsubscribeHistory(99));
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        CommodityRoot SerializedCopy(string root)
+        {
+            DataContractSerializer serializer = new DataContractSerializer(typeof(CommodityRoot));
+            MemoryStream stream = new MemoryStream();
+            serializer.WriteObject(stream, RequestCommodity(Open(), "TAIFEX", root).CommodityRoots.Single());
+            stream.Position = 0;
+            return (CommodityRoot)serializer.ReadObject(stream);
+        }
+
         [Fact]
         public void PriceScalesFollowTheOptionLadder()
         {
@@ -212,6 +224,11 @@ namespace IxtaNia.Tests
             Assert.Equal(new[] { "9.8", "9.9", "10.0", "10.5", "11.0" }, VelreniaSession.PriceScaleStrings(txo, 9.8, 11));
             Assert.Null(VelreniaSession.PriceScaleValues(txo, -1, 11));
             Assert.Null(VelreniaSession.PriceScaleStrings(txo, -1, 11));
+
+            CommodityRoot copy = SerializedCopy("TXO");
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(new[] { 9.8, 9.9, 10, 10.5, 11 }, VelreniaSession.PriceScaleValues(copy, 9.8, 11));
         }
 
         [Fact]

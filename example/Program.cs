@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using IxtaNia;
 
 namespace Example
@@ -17,6 +18,7 @@ namespace Example
                 return 1;
             string version = typeof(Program).Assembly.GetName().Version.ToString();
             CommodityRoot[] roots = new CommodityRoot[0];
+            AutoResetEvent answered = new AutoResetEvent(false);
             VelreniaSession session = new VelreniaSession(true, true);
             session.OnConnectionState += (state, description) => Console.WriteLine("連線狀態: {0} ({1})", state, description);
             session.OnAnnounceLogin += list =>
@@ -38,10 +40,14 @@ namespace Example
                 foreach (Commodity commodity in response.Commoditys)
                     Console.WriteLine("商品: {0} {1} {2:yyyy/MM/dd} {3} {4}", commodity, commodity.DeliveryYM, commodity.ExpireDate, commodity.StrikePrice, commodity.CategoryCondition);
                 roots = response.CommodityRoots;
+                answered.Set();
             };
             session.OnQuotationChange += (quotation, state) =>
+            {
                 Console.WriteLine("行情: {0} {1} 交易日 {2} 漲停 {3} 跌停 {4} 昨收 {5} 參考 {6}", quotation.Commodity.Code, state, quotation.Basic.TradingDay,
                     quotation.Basic.UpperLimitPrice, quotation.Basic.LowerLimitPrice, quotation.Basic.PreClosePrice, quotation.Basic.ReferencePrice);
+                answered.Set();
+            };
 
             if (!session.Start(args[0], args[1], args[2], "example", version))
             {
@@ -49,10 +55,12 @@ namespace Example
                 VelreniaSession.Terminal();
                 return 1;
             }
-            session.RequestCommodity(1, "", "", "");
+            if (session.RequestCommodity(1, "", "", ""))
+                answered.WaitOne(TimeSpan.FromSeconds(10));
             if (roots.Length > 0)
             {
-                session.Subscribe(roots[0].ExchangeAbbr, session.ContinuousCode(roots[0].ExchangeAbbr, roots[0].Abbr), QuotationType.All);
+                if (session.Subscribe(roots[0].ExchangeAbbr, session.ContinuousCode(roots[0].ExchangeAbbr, roots[0].Abbr), QuotationType.All))
+                    answered.WaitOne(TimeSpan.FromSeconds(10));
                 CommodityRoot last = roots[roots.Length - 1];
                 double price = last.PriceScales[0].ScopeMax;
                 VelreniaSession.PriceScaleOffset(last, ref price, -2);

@@ -214,7 +214,7 @@ namespace IxtaNia
         static extern Result mdca_continuous_request_32(int handle, UInt32 RequestId, string exchange, string commodity);
 
         [DllImport("libVELRENIAApi64.dll", CallingConvention = CallingConvention.Winapi, CharSet = CharSet.Ansi, EntryPoint = "mdca_continuous_request")]
-        static extern Result mdca_contunuous_request_64(int handle, UInt32 RequestId, string exchange, string commodity);
+        static extern Result mdca_continuous_request_64(int handle, UInt32 RequestId, string exchange, string commodity);
 
 
         [DllImport("libVELRENIAApi32.dll", CallingConvention = CallingConvention.Winapi, CharSet = CharSet.Ansi, EntryPoint = "mdca_string_price")]
@@ -415,35 +415,35 @@ namespace IxtaNia
         }
         public static string mdca_get_last_errmsg(int handle)
         {
-            IntPtr poniter = (IntPtr)0;
+            IntPtr pointer = (IntPtr)0;
             if (IsWin64())
-                poniter = mdca_get_last_errmsg_64(handle);
+                pointer = mdca_get_last_errmsg_64(handle);
             else
-                poniter = mdca_get_last_errmsg_32(handle);
-            if (poniter == (IntPtr)0)
+                pointer = mdca_get_last_errmsg_32(handle);
+            if (pointer == (IntPtr)0)
                 return "";
-            return Marshal.PtrToStringAnsi(poniter);
+            return Marshal.PtrToStringAnsi(pointer);
         }
 
-        public static string mdca_contiuous_code_get(int handle, string exchange, string commodity)
+        public static string mdca_continuous_code_get(int handle, string exchange, string commodity)
         {
-            IntPtr ponitor;
+            IntPtr pointer;
             string commodity2 = commodity + '\0';
             if (IsWin64())
-                ponitor = mdca_continuous_code_get_64(handle, exchange, commodity2);
+                pointer = mdca_continuous_code_get_64(handle, exchange, commodity2);
             else
-                ponitor = mdca_continuous_code_get_32(handle, exchange, commodity2);
-            string ret = Marshal.PtrToStringAnsi(ponitor);
+                pointer = mdca_continuous_code_get_32(handle, exchange, commodity2);
+            string ret = Marshal.PtrToStringAnsi(pointer);
             return ret;
         }
         public static string mdca_iplist_request(int handle)
         {
-            IntPtr ponitor;
+            IntPtr pointer;
             if (IsWin64())
-                ponitor = mdca_iplist_request_64(handle);
+                pointer = mdca_iplist_request_64(handle);
             else
-                ponitor = mdca_iplist_request_32(handle);
-            string ret = Marshal.PtrToStringAnsi(ponitor);
+                pointer = mdca_iplist_request_32(handle);
+            string ret = Marshal.PtrToStringAnsi(pointer);
             return ret;
         }
 
@@ -504,12 +504,12 @@ namespace IxtaNia
                 return mdca_commodity_request_32(handle, RequestId, exchange, commodity_root, commodity);
         }
 
-        public static Result mdca_continuous_request(int handle, UInt32 RequesrId, string exchange, string commodity)
+        public static Result mdca_continuous_request(int handle, UInt32 RequestId, string exchange, string commodity)
         {
             if (IsWin64())
-                return mdca_contunuous_request_64(handle, RequesrId, exchange, commodity);
+                return mdca_continuous_request_64(handle, RequestId, exchange, commodity);
             else
-                return mdca_continuous_request_32(handle, RequesrId, exchange, commodity);
+                return mdca_continuous_request_32(handle, RequestId, exchange, commodity);
         }
 
 

@@ -84,7 +84,7 @@ namespace IxtaNia
         /// </summary>
         public string ContinuousCode(string exchange, string commodity)
         {
-            return ApiEntry.mdca_contiuous_code_get(handle_, exchange, commodity);
+            return ApiEntry.mdca_continuous_code_get(handle_, exchange, commodity);
         }
 
         public string IpList()

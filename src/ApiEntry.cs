@@ -415,12 +415,12 @@ namespace IxtaNia
         }
         public static string mdca_get_last_errmsg(int handle)
         {
-            IntPtr pointer = (IntPtr)0;
+            IntPtr pointer;
             if (IsWin64())
                 pointer = mdca_get_last_errmsg_64(handle);
             else
                 pointer = mdca_get_last_errmsg_32(handle);
-            if (pointer == (IntPtr)0)
+            if (pointer == IntPtr.Zero)
                 return "";
             return Marshal.PtrToStringAnsi(pointer);
         }
@@ -433,8 +433,7 @@ namespace IxtaNia
                 pointer = mdca_continuous_code_get_64(handle, exchange, commodity2);
             else
                 pointer = mdca_continuous_code_get_32(handle, exchange, commodity2);
-            string ret = Marshal.PtrToStringAnsi(pointer);
-            return ret;
+            return Marshal.PtrToStringAnsi(pointer);
         }
         public static string mdca_iplist_request(int handle)
         {
@@ -443,8 +442,7 @@ namespace IxtaNia
                 pointer = mdca_iplist_request_64(handle);
             else
                 pointer = mdca_iplist_request_32(handle);
-            string ret = Marshal.PtrToStringAnsi(pointer);
-            return ret;
+            return Marshal.PtrToStringAnsi(pointer);
         }
 
         public static Result mdca_quotation_subscribe(int handle, string exchange, string commodity_list, QuotationType type_flag)

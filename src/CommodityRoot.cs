@@ -123,12 +123,12 @@ namespace IxtaNia
 
             if (commodityRoot.PriceScaleCount > 0)
             {
-                ptr_pricescale = Marshal.AllocHGlobal((int)Marshal.SizeOf(typeof(Mdcm_PriceScale_Item)) * commodityRoot.PriceScaleCount);
+                ptr_pricescale = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Mdcm_PriceScale_Item)) * commodityRoot.PriceScaleCount);
 
                 Int64 ptr = ptr_pricescale.ToInt64();
                 for (int i = 0; i < commodityRoot.PriceScaleCount; ++i)
                 {
-                    Marshal.StructureToPtr((object)commodityRoot.PriceScales[i], new IntPtr(ptr), false);
+                    Marshal.StructureToPtr(commodityRoot.PriceScales[i], new IntPtr(ptr), false);
                     ptr += Marshal.SizeOf(typeof(Mdcm_PriceScale_Item));
                 }
 
@@ -152,7 +152,7 @@ namespace IxtaNia
         {
             if (PriceScales == null || PriceScales.Length == 0)
                 return;
-            ptr_pricescale = Marshal.AllocHGlobal((int)Marshal.SizeOf(typeof(Mdcm_PriceScale_Item)) * PriceScales.Length);
+            ptr_pricescale = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Mdcm_PriceScale_Item)) * PriceScales.Length);
             Int64 ptr = ptr_pricescale.ToInt64();
             foreach (PriceScaleItem item in PriceScales)
             {
@@ -165,7 +165,7 @@ namespace IxtaNia
                 obj.MinMovement = item.MinMovement;
                 obj.ShowDenominator = item.ShowDenominator;
                 obj.ShowMinMovement = item.ShowMinMovement;
-                Marshal.StructureToPtr((object)obj, new IntPtr(ptr), false);
+                Marshal.StructureToPtr(obj, new IntPtr(ptr), false);
                 ptr += Marshal.SizeOf(typeof(Mdcm_PriceScale_Item));
             }
         }

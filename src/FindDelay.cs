@@ -117,8 +117,7 @@ namespace IxtaNia
             {
                 return m_BegTime;
             }
-            DateTime CurrTime=new DateTime(1, 1, 1, 1, 1, 1, 1);
-            CurrTime = DateTime.Now;
+            DateTime CurrTime = DateTime.Now;
             string WriteText = CurrTime.ToString("hh:mm:ss.fff ") + strText;
             m_strTexts.Enqueue(WriteText);
             return CurrTime;
@@ -137,8 +136,7 @@ namespace IxtaNia
             {
                 return m_BegTime;
             }
-            DateTime CurrTime = new DateTime(1, 1, 1, 1, 1, 1, 1);
-            CurrTime = DateTime.Now;
+            DateTime CurrTime = DateTime.Now;
             string WriteText = CurrTime.ToString("hh:mm:ss.fff ") + strText;
             m_strTexts.Enqueue(WriteText);
             if (m_TickTime == DateTime.MinValue)
